@@ -159,12 +159,11 @@ namespace InfoKursTools
         /// <param name="FormTitle">The title text in the title bar of the InputForm.</param>
         /// <param name="Prompt">The explanatory text to prompt user for entry.</param>
         /// <returns>The user entry as the specified type.</returns>
-        public double ReadDouble(string FormTitle, string Prompt, int DefaultValue)
+        public double ReadDouble(string FormTitle, string Prompt, double DefaultValue)
 		{
             this.FormTitle = FormTitle;
             this.Prompt = Prompt;
-			// The int default is widened to double.
-			return ReadDouble((double)DefaultValue);
+			return ReadDouble(DefaultValue);
 		}
         #endregion
         #region ShowDialog
