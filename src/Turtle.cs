@@ -61,10 +61,9 @@ namespace InfoKursTools
 			}
 			set
 			{
-				x = value;
 				// Moves by the same rules as GoTo, so the pen state decides whether a line is
 				// drawn.
-				GoTo(x,y); 
+				GoTo(value,y); 
 			}		
 		}
 
@@ -79,8 +78,7 @@ namespace InfoKursTools
 			}
 			set
 			{
-				y = value;
-				GoTo(x,y); 
+				GoTo(x,value); 
 			}		
 		}
 
@@ -310,11 +308,11 @@ namespace InfoKursTools
 		/// <param name="value">The distance to the turtle should be paint.</param>
 		private Point CalcCoordinates(int value)
 		{
-			// Converts degrees to radians and casts to int, which truncates toward zero. Example:
-			// from (0,0) at 30° with distance 10, x + 8.66 gives 8 and y + 5.0 gives 5. Because of
-			// this, many short steps can drift from the exact path.
-			return new Point((int)(x + value * Math.Cos((angle * Math.PI) / 180)),
-				(int)(y + value * Math.Sin((angle * Math.PI) / 180)));
+			// Converts degrees to radians and rounds to the nearest pixel. Example: from (0,0) at
+			// 30° with distance 10, x + 8.66 gives 9 and y + 4.999… gives 5. Many short steps can
+			// still drift from the exact path.
+			return new Point((int)Math.Round(x + value * Math.Cos((angle * Math.PI) / 180)),
+				(int)Math.Round(y + value * Math.Sin((angle * Math.PI) / 180)));
 		}
 		
 		/// <summary>
