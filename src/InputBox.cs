@@ -226,6 +226,10 @@ namespace InfoKursTools
 		/// </summary>
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing)
+			{
+				inputForm.Dispose();
+			}
 			if (disposing && components != null)
 			{
 				components.Dispose();
@@ -374,6 +378,7 @@ namespace InfoKursTools
 		{
 			if( disposing )
 			{
+				errorProvider.Dispose();
                 if (components != null) 
 				{
 					components.Dispose();

@@ -80,6 +80,7 @@ namespace InfoKursTools
 
             // Fill the byte arry with Random-Bytes
             rng.GetBytes(arr);
+            rng.Dispose();
 
             // Generate new alue
             int intRand = BitConverter.ToInt32(arr, 0);

@@ -218,8 +218,11 @@ namespace InfoKursTools
 		public void Clear()
 		{
 			Graphics g = Graphics.FromImage(image);
+			SolidBrush brush = new SolidBrush(this.BackColor);
             // Only the canvas is reset; position, angle and pen state stay as they were.
-            g.FillRectangle(new SolidBrush(this.BackColor), 0, 0, this.Width, this.Height);
+            g.FillRectangle(brush, 0, 0, this.Width, this.Height);
+			brush.Dispose();
+			g.Dispose();
 			this.Invalidate();
 		}
 
@@ -361,6 +364,7 @@ namespace InfoKursTools
 			// Draws from the old position before the fields are overwritten. Swapping these steps
 			// would draw a line of zero length.
 			g.DrawLine(turtlePen, this.x, this.y, x, y);
+			g.Dispose();
 			this.x = x;
 			this.y = y;
 			this.Invalidate();
@@ -426,8 +430,14 @@ namespace InfoKursTools
 		{
 			base.OnResize (e);
 
-			// resize the picturebox to the space of the turtle
-			image = new Bitmap(image, this.Size);
+			// resize the picturebox to the space of the turtle; a zero width or height, as in a
+			// minimized form, keeps the old canvas, since the Bitmap constructor throws for it.
+			if (this.Width > 0 && this.Height > 0)
+			{
+				Bitmap oldImage = image;
+				image = new Bitmap(oldImage, this.Size);
+				oldImage.Dispose();
+			}
 		}
 
 		/// <summary>
@@ -460,7 +470,8 @@ namespace InfoKursTools
 				if (drawSolidTurtle)
 				{
 					// The fill uses the pen colour, so the turtle always matches the line colour.
-					g.FillPolygon(new SolidBrush(turtlePen.Color), points);
+					using (SolidBrush brush = new SolidBrush(turtlePen.Color))
+						g.FillPolygon(brush, points);
 				}
 				else
 				{

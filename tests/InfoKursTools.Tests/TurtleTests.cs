@@ -116,6 +116,7 @@ namespace InfoKursTools.Tests
 			Assert.False(turtle.TurtleVisible);
 			AllAre(Color.Blue, Pixels(turtle, new Point(102, 100)));
 
+			turtle.Height = 0;
 			turtle.Size = new Size(400, 400);
 			turtle.GoTo(380, 380);
 			AllAre(Color.Red, Pixels(turtle, new Point(350, 350)));
