@@ -521,7 +521,7 @@ namespace InfoKursTools
                         // Parsing here only validates the text, and the value is thrown away. With
                         // forced input a failure leaves DialogResult unset, so the dialog stays
                         // open and shows the error.
-                        int iTemp = GetIntValue(0);
+                        GetIntValue(0);
                         DialogResult = DialogResult.OK;
                     }
                     catch (Exception ex)
@@ -540,7 +540,7 @@ namespace InfoKursTools
                 case InputBoxType.InputDouble:
                     try
                     {
-                        double dTemp = GetDoubleValue(0.0);
+                        GetDoubleValue(0.0);
                         DialogResult = DialogResult.OK;
                     }
                     catch (Exception ex)
